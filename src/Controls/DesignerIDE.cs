@@ -1300,6 +1300,9 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
                 // cancelled.
                 if (CanCloseForm(chldFrm) == true)
                 {
+                    // The design-time child cancels its own close, and that cancel reaches this
+                    // close too when the children are asked first: the close goes ahead, so clear it.
+                    e.Cancel = false;
                     foreach (System.Drawing.Image icon in m_toolboxIcons.Images) icon.Dispose();
 
                     // Designing is cleared before Close so the child leaves design mode before it

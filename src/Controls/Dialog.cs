@@ -464,7 +464,9 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
 
       XmlDocument xml = m_FormDesigner.SaveLayout();
 
+      // Windows line ends, so that the saved text meets the wrapper on any platform.
       StringWriter writer = new StringWriter();
+      writer.NewLine = "\r\n";
       XmlTextWriter xmltextWriter = new XmlTextWriter(writer);
       xmltextWriter.Formatting = Formatting.Indented;
       xml.WriteTo(xmltextWriter);

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Viklele.Win.FormDesigner;
 namespace AutoMate.Plugins.Dialogs.FormDesigner.Core
 {
     /// <summary>

@@ -1,0 +1,28 @@
+using System.Windows.Forms;
+using AutoMate.Plugins.Dialogs.FormDesigner.Core;
+using Xunit;
+
+public class UICommandTests
+{
+    [Fact]
+    public void OnlyItsOwnToolbarButtonRunsTheCommandAndCheckedPressesOnlyAToggle()
+    {
+        ToolBar toolbar = new ToolBar();
+        ToolBarButton own = new ToolBarButton(), other = new ToolBarButton { Style = ToolBarButtonStyle.ToggleButton };
+        toolbar.Buttons.AddRange(new[] { own, other });
+        int runs = 0;
+        UICommand command = new UICommand("KEY", null, own, c => runs++, null);
+        UICommand toggle = new UICommand("TOGGLE", null, other, null, null);
+        toolbar.GetType().GetMethod("OnButtonClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+            .Invoke(toolbar, new object[] { new ToolBarButtonClickEventArgs(other) });
+        Assert.Equal(0, runs);
+        toolbar.GetType().GetMethod("OnButtonClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+            .Invoke(toolbar, new object[] { new ToolBarButtonClickEventArgs(own) });
+        Assert.Equal(1, runs);
+
+        command.Checked = true;
+        toggle.Checked = true;
+        Assert.False(own.Pushed);
+        Assert.True(other.Pushed);
+    }
+}
