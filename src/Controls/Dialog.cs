@@ -34,6 +34,7 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
     private Panel pFill;
 
     private System.Drawing.Point m_designTimeLocation;
+    private System.Drawing.Size m_designTimeSize;
 
     #endregion
 
@@ -383,11 +384,27 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
       ShowDialog();
     }
 
+    /// <summary>
+    /// Auto scaling sizes the window by the font that the machine has, and Mono places an MDI child
+    /// when its window is made; the size and the design-time position read from the layout are
+    /// given back afterwards.
+    /// </summary>
+    protected override void OnLoad(EventArgs e)
+    {
+      base.OnLoad(e);
+      if (!m_designTimeSize.IsEmpty)
+        Size = m_designTimeSize;
+      if (IsMdiChild)
+        Location = m_designTimeLocation;
+    }
+
     void InitLocation()
     {
       // Positions come from the width and height of the screen the dialog is on. For a 1920x1080
       // screen and a 500x400 dialog, centring gives Left 710 and Top 340.
       Rectangle bounds = Screen.FromControl(this).Bounds;
+      // Manual, or ShowDialog places the window by its own rule instead.
+      StartPosition = FormStartPosition.Manual;
 
       /* Default is centered */
       Left = (bounds.Width - Width) / 2;
@@ -756,6 +773,7 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
         // Values are converted with the invariant culture, so a layout saved on one machine reads
         // the same on any locale.
         Size = (Size)converter.ConvertFrom(null, CultureInfo.InvariantCulture, HostFormSize);
+        m_designTimeSize = Size;
       }
 
       object HostFormLocation = e.ReadProperty("HostFormLocation", new Size(50, 50));
