@@ -55,8 +55,11 @@ static class Ui
             {
                 failure = ex;
             }
-            ide.Designer().Dirty = false;
-            ide.Close();
+            if (ide.Visible)
+            {
+                ide.Designer().Dirty = false;
+                ide.Close();
+            }
         };
         Application.Idle += idle;
         ide.Show();
@@ -101,20 +104,101 @@ static class Ui
         return (Control)designer.PrimarySelection;
     }
 
-    /// <summary>Answers each message box that opens with the button of that text, and keeps its text.</summary>
+    static Timer s_answer;
+
+    /// <summary>Answers the next message box with the button of that text, and keeps its text.</summary>
     public static List<string> Answer(string button)
     {
         List<string> seen = new List<string>();
-        Timer timer = new Timer { Interval = 50 };
+        if (s_answer != null)
+            s_answer.Stop();
+        Timer timer = s_answer = new Timer { Interval = 50 };
         timer.Tick += (s, e) =>
         {
             Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
             if (box == null)
                 return;
+            timer.Stop();
             seen.Add(Field<string>(box, "msgbox_text"));
             Field<System.Windows.Forms.Button[]>(box, "buttons").First(b => b != null && b.Text == button).PerformClick();
         };
         timer.Start();
         return seen;
+    }
+
+    /// <summary>A saved layout holding the given objects, as the designer writes it.</summary>
+    public static string Layout(params string[] objects)
+    {
+        return "<AutoMateDialogDesigner><Property name=\"Controls\">" + string.Concat(objects) + "</Property></AutoMateDialogDesigner>";
+    }
+
+    /// <summary>One designed control; a property is name=value, Items=a|b, Controls=inner objects.</summary>
+    public static string Obj(string type, string name, params string[] properties)
+    {
+        if (!type.Contains("."))
+            type = (type == "Button" || type == "TextBox" || type == "RichTextBox" || type == "ComboBox" || type == "LinkLabel"
+                ? "AutoMate.Plugins.Dialogs.FormDesigner.Controls." + type + ", AutoMate.Plugins.Dialogs.FormDesigner"
+                : "System.Windows.Forms." + type + ", System.Windows.Forms");
+        string body = string.Concat(properties.Select(p =>
+        {
+            string key = p.Substring(0, p.IndexOf('=')), value = p.Substring(key.Length + 1);
+            if (key == "Items")
+                value = string.Concat(value.Split('|').Select(i => "<Item>" + i + "</Item>"));
+            return "<Property name=\"" + key + "\">" + value + "</Property>";
+        }));
+        return "<Object type=\"" + type + "\" name=\"" + name + "\">" + body + "</Object>";
+    }
+
+    /// <summary>Shows the dialog at run time with the layout, runs the script, then cancels it if it is still open.</summary>
+    public static Dialog Run(FormDesignerConstruct construct, Action<Dialog> script, List<AutoMateType> structures = null, List<string> tasks = null)
+    {
+        Dialog dialog = new Dialog(construct);
+        dialog.DesignerCreateStructure += s => structures?.Add(s);
+        dialog.DesignerStartTask += t => tasks?.Add(t);
+        Exception failure = null;
+        EventHandler idle = null;
+        idle = (s, e) =>
+        {
+            Application.Idle -= idle;
+            try
+            {
+                script(dialog);
+            }
+            catch (Exception ex)
+            {
+                failure = ex;
+            }
+            Timer cancel = new Timer { Interval = 300 };
+            cancel.Tick += (s2, e2) =>
+            {
+                cancel.Stop();
+                if (dialog.Visible)
+                    Field<System.Windows.Forms.Button>(dialog, "btnCancel").PerformClick();
+            };
+            cancel.Start();
+        };
+        Application.Idle += idle;
+        dialog.LoadRunTime();
+        if (failure != null)
+            throw new Exception(failure.Message, failure);
+        return dialog;
+    }
+
+    public static FormDesignerConstruct Embedded(string layout, bool designTime)
+    {
+        FormDesignerConstruct construct = Construct("", designTime);
+        construct.Mode = LayoutType.Embedded;
+        construct.Layout = layout;
+        return construct;
+    }
+
+    public static Control Find(this Dialog dialog, string name)
+    {
+        return dialog.Designer.Controls.Find(name, true).Single();
+    }
+
+    public static void Ok(this Dialog dialog)
+    {
+        Field<System.Windows.Forms.Button>(dialog, "btnOK").PerformClick();
     }
 }

@@ -846,11 +846,12 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
 
             if (!string.IsNullOrEmpty(DesignerConstruct.ResultStructureAll))
             {
+              // A new structure, so the one already passed to the first DesignerCreateStructure
+              // call keeps its own name and list.
+              amType = new AutoMateType();
               amType.StructureName = DesignerConstruct.ResultStructureAll;
               isRequiredPropInfo = false;
               DesignerConstruct.RequiredproInfo = false;
-              // The properties list is replaced rather than cleared, so the object already passed
-              // to the first DesignerCreateStructure call keeps its own list.
               amType.Properties = new List<Core.Property>();
               BuildCustomType(amType);
               DesignerCreateStructure(amType);
