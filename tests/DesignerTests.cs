@@ -1,7 +1,12 @@
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Design;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using AutoMate.Plugins.Dialogs.FormDesigner.Controls;
+using AutoMate.Resources.Plugins.Dialogs;
+using Viklele.Win.Designer;
 using Xunit;
 
 public class DesignerTests
@@ -16,13 +21,126 @@ public class DesignerTests
             Assert.IsType<AutoMate.Plugins.Dialogs.FormDesigner.Controls.TextBox>(box);
             Assert.Equal("Properties - textBox1", ide.PropertyGridCaption);
             Assert.Same(box, ide.PropertyGrid.SelectedObject);
-            Assert.True(ide.Updated("mnuEditCut").Enabled);
+            Assert.Equal(new Point(40, 30), box.Location);
             ide.Menu("mnuFileSave");
         });
         Assert.StartsWith("<AutoMateDialogDesigner>", File.ReadAllText(file));
         Ui.Design(Ui.Construct(file, true), (ide, dialog, designer) =>
         {
             Assert.Equal("textBox1", designer.Controls.Cast<Control>().Single().Name);
+            Assert.False(designer.Dirty);
+        });
+    }
+
+    [Fact]
+    public void AnEmbeddedLayoutIsSavedIntoTheConstructAndReopens()
+    {
+        var construct = Ui.Embedded("", true);
+        var ide = Ui.Design(construct, (i, dialog, designer) =>
+        {
+            i.Place("CheckBox", 20, 20).Text = "Agree";
+            i.Menu("mnuFileSave");
+        });
+        Assert.StartsWith("<AutoMateDialogDesigner>", ide.GetLayoutXml());
+        Ui.Design(Ui.Embedded(ide.GetLayoutXml(), true), (i, dialog, designer) =>
+            Assert.Equal("Agree", designer.Controls["checkBox1"].Text));
+    }
+
+    [Fact]
+    public void ClosingWithUnsavedChangesAsksAndYesSavesCancelStays()
+    {
+        string file = Ui.TempFile();
+        Ui.Design(Ui.Construct(file, true), (ide, dialog, designer) =>
+        {
+            ide.Place("Label", 10, 10);
+            var asked = Ui.Answer("Cancel");
+            ide.Menu("mnuFileExit");
+            Assert.Equal(new[] { string.Format(R.SaveChanges, dialog.Name) }, asked);
+            Assert.True(ide.Visible);
+            Assert.False(File.Exists(file));
+            Ui.Answer("Yes");
+            ide.Menu("mnuFileExit");
+            Assert.True(File.Exists(file));
+        });
+        Ui.Design(Ui.Construct(file, true), (ide, dialog, designer) =>
+        {
+            ide.Place("Label", 50, 50);
+            Ui.Answer("No");
+            ide.Menu("mnuFileExit");
+        });
+        Assert.DoesNotContain("label2", File.ReadAllText(file));
+    }
+
+    [Fact]
+    public void ViewShowsAndHidesTheBarsAndPanels()
+    {
+        Ui.Design(Ui.Construct(Ui.TempFile(), true), (ide, dialog, designer) =>
+        {
+            ide.Menu("mnuViewStatubar");
+            ide.Menu("mnuViewToolbar");
+            Assert.False(Ui.Field<StatusBar>(ide, "m_statubar").Visible);
+            Assert.False(Ui.Field<ToolBar>(ide, "m_toolbar").Visible);
+            Assert.False(ide.Updated("mnuViewToolbar").Checked);
+            Ui.Field<CheckBox>(ide, "m_chkToolbox").Checked = false;
+            Ui.Field<CheckBox>(ide, "m_chkPropertyWindow").Checked = false;
+            Assert.False(Ui.Field<Panel>(ide, "m_toolBoxBg").Visible);
+            Assert.False(Ui.Field<Panel>(ide, "m_PropertyWindowBg").Visible);
+            ide.Menu("mnuViewToolbox");
+            ide.Menu("mnuViewPropertiesWindow");
+            Assert.True(Ui.Field<Panel>(ide, "m_toolBoxBg").Visible);
+            Assert.True(Ui.Field<CheckBox>(ide, "m_chkPropertyWindow").Checked);
+        });
+    }
+
+    [Fact]
+    public void RunModeTriesTheDialogAndDesignModeComesBack()
+    {
+        Ui.Design(Ui.Construct(Ui.TempFile(), true), (ide, dialog, designer) =>
+        {
+            Control box = ide.Place("TextBox", 10, 10);
+            ide.Menu("mnuModeRun");
+            Assert.Equal(ModeOption.RunTime, designer.Mode);
+            Assert.False(Ui.Field<Panel>(ide, "m_toolBoxBg").Visible);
+            Assert.Equal(0, designer.SelectionCount);
+            Assert.False(ide.Updated("mnuEditCut").Enabled);
+            Message key = Message.Create(box.Handle, 0x102, (System.IntPtr)'a', System.IntPtr.Zero);
+            Assert.False(designer.PreFilterMessage(ref key));
+            ide.Menu("mnuModeDesign");
+            Assert.True(Ui.Field<Panel>(ide, "m_PropertyWindowBg").Visible);
+            Assert.Same(box, designer.PrimarySelection);
+            Assert.True(designer.PreFilterMessage(ref key));
+        });
+    }
+
+    [Fact]
+    public void HelpShowsAboutAndContentsFallsBackToIt()
+    {
+        Ui.Design(Ui.Construct(Ui.TempFile(), true), (ide, dialog, designer) =>
+        {
+            var seen = Ui.Answer("OK");
+            ide.Menu("mnuHelpAbout");
+            seen.AddRange(Ui.Answer("OK"));
+            ide.Menu("menuItem2");
+            Assert.Equal(new[] { R.SolnoMexCopyRight }, seen.Distinct());
+        });
+    }
+
+    [Fact]
+    public void ThePropertyGridEditsTheSelectionAndMarksItDirty()
+    {
+        Ui.Design(Ui.Construct(Ui.TempFile(), true), (ide, dialog, designer) =>
+        {
+            Control button = ide.Place("Button", 10, 10);
+            designer.Dirty = false;
+            PropertyDescriptor text = TypeDescriptor.GetProperties(button)["Text"];
+            text.SetValue(button, "Go");
+            Ui.Call(ide.PropertyGrid, "OnPropertyValueChanged", new PropertyValueChangedEventArgs(null, "button1"));
+            Assert.True(designer.Dirty);
+            var editor = TypeDescriptor.GetProperties(button)["Task"].GetEditor(typeof(UITypeEditor));
+            Assert.IsType<AmlFileNameEditor>(editor);
+            var picker = new OpenFileDialog();
+            Ui.Call(editor, "InitializeDialog", picker);
+            Assert.Contains("*.aml", picker.Filter);
         });
     }
 }
@@ -35,15 +153,23 @@ public class LayoutRuleTests
         string file = Ui.TempFile();
         Ui.Design(Ui.Construct(file, true), (ide, dialog, designer) =>
         {
-            dialog.Size = new System.Drawing.Size(560, 420);
-            dialog.Location = new System.Drawing.Point(30, 20);
+            dialog.Size = new Size(560, 420);
+            dialog.Location = new Point(30, 20);
             designer.Dirty = true;
             ide.Menu("mnuFileSave");
         });
         Ui.Design(Ui.Construct(file, true), (ide, dialog, designer) =>
         {
-            Assert.Equal(new System.Drawing.Size(560, 420), dialog.Size);
-            Assert.Equal(new System.Drawing.Point(30, 20), dialog.Location);
+            Assert.Equal(new Size(560, 420), dialog.Size);
+            Assert.Equal(new Point(30, 20), dialog.Location);
         });
+    }
+
+    [Fact]
+    public void ALayoutWithoutTheShortWrapperIsNotLoaded()
+    {
+        string layout = Ui.Layout(Ui.Obj("Label", "label1"));
+        Ui.Design(Ui.Embedded(layout + " ", true), (ide, dialog, designer) => Assert.Empty(designer.Controls));
+        Ui.Design(Ui.Embedded(layout, true), (ide, dialog, designer) => Assert.Single(designer.Controls));
     }
 }

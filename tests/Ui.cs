@@ -85,13 +85,19 @@ static class Ui
         return Field<MenuItem>(ide, item);
     }
 
-    /// <summary>A left click on the surface, at a point of the surface.</summary>
-    public static void ClickAt(this FormDesigner designer, int x, int y, bool control = false)
+    /// <summary>A left click on the surface at a point of the surface, or a drag from it to another.</summary>
+    public static void ClickAt(this FormDesigner designer, int x, int y, bool control = false, int toX = -1, int toY = -1)
     {
-        Message down = Message.Create(designer.Handle, 0x201, (IntPtr)(control ? 9 : 1), (IntPtr)((y << 16) | x));
-        Message up = Message.Create(designer.Handle, 0x202, IntPtr.Zero, (IntPtr)((y << 16) | x));
-        designer.PreFilterMessage(ref down);
-        designer.PreFilterMessage(ref up);
+        Send(designer, 0x201, control ? 9 : 1, x, y);
+        if (toX >= 0)
+            Send(designer, 0x200, 1, x = toX, y = toY);
+        Send(designer, 0x202, 0, x, y);
+    }
+
+    static void Send(FormDesigner designer, int msg, int buttons, int x, int y)
+    {
+        Message m = Message.Create(designer.Handle, msg, (IntPtr)buttons, (IntPtr)((y << 16) | x));
+        designer.PreFilterMessage(ref m);
     }
 
     /// <summary>Picks a toolbox type and clicks the surface to place it.</summary>

@@ -10,7 +10,6 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
     {
         protected override void InitializeDialog(OpenFileDialog openFileDialog)
         {
-            base.InitializeDialog(openFileDialog);
             openFileDialog.Filter = "Task files (*.aml)|*.aml|All files (*.*)|*.*";
         }
     }
