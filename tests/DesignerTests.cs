@@ -141,6 +141,14 @@ public class DesignerTests
             var picker = new OpenFileDialog();
             Ui.Call(editor, "InitializeDialog", picker);
             Assert.Contains("*.aml", picker.Filter);
+            var close = new Timer { Interval = 100 };
+            close.Tick += (s, e) =>
+            {
+                close.Stop();
+                Application.OpenForms.Cast<Form>().Last().Close();
+            };
+            close.Start();
+            Assert.Equal("old.aml", ((UITypeEditor)editor).EditValue(null, null, "old.aml"));
         });
     }
 }

@@ -1,5 +1,7 @@
 namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
 {
+    using System;
+    using System.ComponentModel;
     using System.Windows.Forms;
     using System.Windows.Forms.Design;
 
@@ -8,6 +10,16 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
     /// </summary>
     public class AmlFileNameEditor : FileNameEditor
     {
+        public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
+        {
+            using (OpenFileDialog openFileDialog = new OpenFileDialog())
+            {
+                InitializeDialog(openFileDialog);
+                openFileDialog.FileName = value as string;
+                return openFileDialog.ShowDialog() == DialogResult.OK ? openFileDialog.FileName : value;
+            }
+        }
+
         protected override void InitializeDialog(OpenFileDialog openFileDialog)
         {
             openFileDialog.Filter = "Task files (*.aml)|*.aml|All files (*.*)|*.*";
