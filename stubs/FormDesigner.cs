@@ -611,7 +611,8 @@ namespace Viklele.Win.Designer
             {
                 Point p = PointToClient(new Point(e.X, e.Y));
                 Control parent = ContainerAt(DesignedAt(p));
-                AddNew((Control)item.CreateComponents()[0], parent, parent.PointToClient(new Point(e.X, e.Y)));
+                Type type = Type.GetType(item.TypeName + ", " + item.AssemblyName.FullName, true);
+                AddNew((Control)Activator.CreateInstance(type), parent, parent.PointToClient(new Point(e.X, e.Y)));
             }
             base.OnDragDrop(e);
         }
