@@ -64,7 +64,11 @@ namespace Viklele.Win.Designer
             get { return m_mode; }
             set
             {
+                // Trying the dialog changes nothing of its layout: design mode comes back to it.
+                bool back = value == ModeOption.DesignTime && m_mode == ModeOption.RunTime;
                 m_mode = value;
+                if (back)
+                    Restore(m_state);
                 m_tabOrder = false;
                 m_dragging = false;
                 AllowDrop = Designing;
@@ -268,6 +272,7 @@ namespace Viklele.Win.Designer
 
         private void Restore(string state)
         {
+            List<string> selected = m_selection.Select(c => c.Name).ToList();
             m_selection.Clear();
             foreach (Control c in Designed(this).ToList())
                 Remove(c);
@@ -275,6 +280,7 @@ namespace Viklele.Win.Designer
             doc.LoadXml(state);
             foreach (XmlElement child in doc.DocumentElement.SelectNodes("Property[@name='Controls']/Object"))
                 ReadObject(child, this, false);
+            m_selection.AddRange(selected.Select(name => m_container.Components[name]).OfType<Control>());
             OnSelectionChanged();
         }
 

@@ -105,9 +105,13 @@ public class DesignerTests
             Assert.False(ide.Updated("mnuEditCut").Enabled);
             Message key = Message.Create(box.Handle, 0x102, (System.IntPtr)'a', System.IntPtr.Zero);
             Assert.False(designer.PreFilterMessage(ref key));
+            box.Text = "typed";
             ide.Menu("mnuModeDesign");
             Assert.True(Ui.Field<Panel>(ide, "m_PropertyWindowBg").Visible);
+            box = designer.Controls["textBox1"];
             Assert.Same(box, designer.PrimarySelection);
+            Assert.Equal("", box.Text);
+            key.HWnd = box.Handle;
             Assert.True(designer.PreFilterMessage(ref key));
         });
     }

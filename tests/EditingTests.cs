@@ -193,7 +193,9 @@ public class EditingTests
         {
             ListView toolbox = Ui.Field<ListView>(ide, "m_toolBox");
             toolbox.Items[3].Selected = true;
-            Ui.Call(ide, "m_toolBox_MouseDown", toolbox, new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
+            Rectangle item = toolbox.Items[3].Bounds;
+            Ui.Call(ide, "m_toolBox_MouseDown", toolbox, new MouseEventArgs(MouseButtons.Left, 2, item.X + 2, item.Y + 2, 0));
+            Application.DoEvents();
             Control button = designer.Controls.Cast<Control>().Single();
             Assert.IsType<AutoMate.Plugins.Dialogs.FormDesigner.Controls.Button>(button);
             Assert.True(toolbox.Items[0].Selected);

@@ -1223,16 +1223,18 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
 		}
 
 		/// <summary>
-		/// A single press starts a copy drag carrying a ToolboxItem for the selected type. A
+		/// A single press starts a copy drag carrying a ToolboxItem for the pressed type. A
 		/// double-click creates the control immediately and registers it with the active designer,
-		/// then resets the toolbox to the Pointer item. Nothing happens without a selected item and
-		/// an active designer.
+		/// then resets the toolbox to the Pointer item. Nothing happens without an item under the
+		/// pointer and an active designer.
 		/// </summary>
 		private void m_toolBox_MouseDown(object sender, MouseEventArgs e)
 		{
-            if (m_toolBox.SelectedItems.Count > 0 && ActiveFormDesigner != null)
+            // Mono raises MouseDown before it selects the pressed item, so the item under the
+            // pointer is the one taken.
+            ListViewItem lvi = m_toolBox.GetItemAt(e.X, e.Y);
+            if (lvi != null && ActiveFormDesigner != null)
             {
-                ListViewItem lvi = m_toolBox.SelectedItems[0];
 
                 if (lvi.Tag != null)
                 {
@@ -1255,9 +1257,9 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
                             ActiveFormDesigner.RegisterForDesign(com);
                             
                             // The tool is reset so that the next click on the form selects instead
-                            // of creating another control.
+                            // of creating another control, once the list has selected the pressed item.
                             ActiveFormDesigner.CurrentToolType = null;
-                            m_toolBox.Items[0].Selected = true;
+                            BeginInvoke(new MethodInvoker(ClearToolboxSelection));
                         }
 
                     }
