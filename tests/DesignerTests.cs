@@ -33,6 +33,28 @@ public class DesignerTests
     }
 
     [Fact]
+    public void AControlPlacedInAGroupBoxStaysInItThroughSaveAndLoad()
+    {
+        Point placed = Point.Empty;
+        var construct = Ui.Embedded("", true);
+        var ide = Ui.Design(construct, (i, dialog, designer) =>
+        {
+            Control group = i.Place("GroupBox", 20, 20);
+            group.Size = new Size(200, 120);
+            Control radio = i.Place("RadioButton", 60, 60);
+            Assert.Same(group, radio.Parent);
+            Assert.Equal(designer.PointToScreen(new Point(60, 60)), group.PointToScreen(radio.Location));
+            placed = radio.Location;
+            i.Menu("mnuFileSave");
+        });
+        Ui.Design(Ui.Embedded(ide.GetLayoutXml(), true), (i, dialog, designer) =>
+        {
+            Assert.Equal(placed, designer.Controls["groupBox1"].Controls["radioButton1"].Location);
+            Assert.Single(designer.Controls);
+        });
+    }
+
+    [Fact]
     public void AnEmbeddedLayoutIsSavedIntoTheConstructAndReopens()
     {
         var construct = Ui.Embedded("", true);

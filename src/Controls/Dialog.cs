@@ -34,7 +34,6 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
     private Panel pFill;
 
     private System.Drawing.Point m_designTimeLocation;
-    private System.Drawing.Size m_designTimeSize;
 
     #endregion
 
@@ -385,15 +384,20 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
     }
 
     /// <summary>
-    /// Auto scaling sizes the window by the font that the machine has, and Mono places an MDI child
-    /// when its window is made; the size and the design-time position read from the layout are
-    /// given back afterwards.
+    /// The layout keeps sizes and positions in pixels: neither this window's auto scaling nor its
+    /// host's, by the font that the machine has, changes them.
     /// </summary>
-    protected override void OnLoad(EventArgs e)
+    protected override void ScaleCore(float x, float y)
     {
-      base.OnLoad(e);
-      if (!m_designTimeSize.IsEmpty)
-        Size = m_designTimeSize;
+    }
+
+    /// <summary>
+    /// Mono places an MDI child when its window is made, so the design-time position read from the
+    /// layout is given back afterwards.
+    /// </summary>
+    protected override void OnCreateControl()
+    {
+      base.OnCreateControl();
       if (IsMdiChild)
         Location = m_designTimeLocation;
     }
@@ -773,7 +777,6 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
         // Values are converted with the invariant culture, so a layout saved on one machine reads
         // the same on any locale.
         Size = (Size)converter.ConvertFrom(null, CultureInfo.InvariantCulture, HostFormSize);
-        m_designTimeSize = Size;
       }
 
       object HostFormLocation = e.ReadProperty("HostFormLocation", new Size(50, 50));
