@@ -629,20 +629,20 @@ namespace Viklele.Win.Designer
 
         public void Undo()
         {
-            if (m_undo.Count == 0)
-                return;
-            m_redo.Push(m_state);
-            m_state = m_undo.Pop();
-            Restore(m_state);
-            Dirty = true;
+            Step(m_undo, m_redo);
         }
 
         public void Redo()
         {
-            if (m_redo.Count == 0)
+            Step(m_redo, m_undo);
+        }
+
+        private void Step(Stack<string> from, Stack<string> to)
+        {
+            if (from.Count == 0)
                 return;
-            m_undo.Push(m_state);
-            m_state = m_redo.Pop();
+            to.Push(m_state);
+            m_state = from.Pop();
             Restore(m_state);
             Dirty = true;
         }

@@ -41,6 +41,24 @@ static class Ui
     public static DesignerIDE Design(FormDesignerConstruct construct, Action<DesignerIDE, Dialog, FormDesigner> script)
     {
         DesignerIDE ide = new DesignerIDE(construct);
+        WhileShown(() =>
+        {
+            Dialog dialog = (Dialog)ide.ActiveMdiChild;
+            script(ide, dialog, dialog.Designer);
+        }, () =>
+        {
+            if (ide.Visible)
+            {
+                ide.Designer().Dirty = false;
+                ide.Close();
+            }
+        }, ide.Show);
+        return ide;
+    }
+
+    /// <summary>Shows a modal window, runs the script once the message loop is idle, then ends it.</summary>
+    static void WhileShown(Action script, Action end, Action show)
+    {
         Exception failure = null;
         EventHandler idle = null;
         idle = (s, e) =>
@@ -48,24 +66,18 @@ static class Ui
             Application.Idle -= idle;
             try
             {
-                Dialog dialog = (Dialog)ide.ActiveMdiChild;
-                script(ide, dialog, dialog.Designer);
+                script();
             }
             catch (Exception ex)
             {
                 failure = ex;
             }
-            if (ide.Visible)
-            {
-                ide.Designer().Dirty = false;
-                ide.Close();
-            }
+            end();
         };
         Application.Idle += idle;
-        ide.Show();
+        show();
         if (failure != null)
             throw new Exception(failure.Message, failure);
-        return ide;
     }
 
     public static FormDesigner Designer(this DesignerIDE ide)
@@ -161,32 +173,17 @@ static class Ui
         Dialog dialog = new Dialog(construct);
         dialog.DesignerCreateStructure += s => structures?.Add(s);
         dialog.DesignerStartTask += t => tasks?.Add(t);
-        Exception failure = null;
-        EventHandler idle = null;
-        idle = (s, e) =>
+        WhileShown(() => script(dialog), () =>
         {
-            Application.Idle -= idle;
-            try
-            {
-                script(dialog);
-            }
-            catch (Exception ex)
-            {
-                failure = ex;
-            }
             Timer cancel = new Timer { Interval = 300 };
-            cancel.Tick += (s2, e2) =>
+            cancel.Tick += (s, e) =>
             {
                 cancel.Stop();
                 if (dialog.Visible)
                     Field<System.Windows.Forms.Button>(dialog, "btnCancel").PerformClick();
             };
             cancel.Start();
-        };
-        Application.Idle += idle;
-        dialog.LoadRunTime();
-        if (failure != null)
-            throw new Exception(failure.Message, failure);
+        }, dialog.LoadRunTime);
         return dialog;
     }
 
