@@ -67,12 +67,13 @@ namespace Viklele.Win.Designer
                 // Trying the dialog changes nothing of its layout: design mode comes back to it.
                 bool back = value == ModeOption.DesignTime && m_mode == ModeOption.RunTime;
                 m_mode = value;
-                if (back)
-                    Restore(m_state);
                 m_tabOrder = false;
                 m_dragging = false;
                 AllowDrop = Designing;
-                OnSelectionChanged();
+                if (back)
+                    Restore(m_state);
+                else
+                    OnSelectionChanged();
             }
         }
 
@@ -315,7 +316,7 @@ namespace Viklele.Win.Designer
             }
             m_container.Add(c, name);
             c.Name = name;
-            if (c is GroupBox || c is Panel || c is TabControl)
+            if (IsContainer(c))
             {
                 c.Paint += PaintMarks;
                 c.ControlAdded += OnContainerControlAdded;
@@ -426,9 +427,14 @@ namespace Viklele.Win.Designer
         private void InvalidateMarks()
         {
             Invalidate();
-            foreach (Control c in m_container.Components.OfType<Control>())
-                if (c is GroupBox || c is Panel || c is TabControl)
-                    c.Invalidate();
+            foreach (Control c in m_container.Components.OfType<Control>().Where(IsContainer))
+                c.Invalidate();
+        }
+
+        /// <summary>The designed controls that hold others, and paint the marks of those.</summary>
+        private static bool IsContainer(Control c)
+        {
+            return c is GroupBox || c is Panel || c is TabControl;
         }
 
         /// <summary>Frames the selected controls and, in tab order mode, shows each TabIndex.</summary>
