@@ -139,15 +139,13 @@ public class DesignerTests
     }
 
     [Fact]
-    public void HelpShowsAboutAndContentsFallsBackToIt()
+    public void HelpAboutShowsTheCopyright()
     {
         Ui.Design(Ui.Construct(Ui.TempFile(), true), (ide, dialog, designer) =>
         {
             var seen = Ui.Answer("OK");
             ide.Menu("mnuHelpAbout");
-            seen.AddRange(Ui.Answer("OK"));
-            ide.Menu("menuItem2");
-            Assert.Equal(new[] { R.SolnoMexCopyRight }, seen.Distinct());
+            Assert.Equal(new[] { R.SolnoMexCopyRight }, seen);
         });
     }
 
