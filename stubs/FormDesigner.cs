@@ -9,6 +9,7 @@ using System.ComponentModel.Design;
 using System.Drawing;
 using System.Drawing.Design;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 
@@ -20,6 +21,9 @@ namespace Viklele.Win.Designer
         private const string LayoutRoot = "Viklele.FormDesigner";
         // The type text of the layout's root object, which the host's wrapper text expects.
         private const string RootType = "Viklele.Win.Designer.FormDesigner, Viklele.Win.FormDesigner, Version=2.2.5078.36615, Culture=neutral, PublicKeyToken=77e8bf69d2939464";
+        // A control's own visibility, where Mono keeps it: Visible reads false while a window around
+        // the control is hidden.
+        private static readonly FieldInfo OwnVisible = typeof(Control).GetField("is_visible", BindingFlags.NonPublic | BindingFlags.Instance);
 
         private readonly DesignContainer m_container;
         private readonly List<Control> m_selection = new List<Control>();
@@ -181,7 +185,7 @@ namespace Viklele.Win.Designer
 
         /// <summary>
         /// Saves each property that differs from its default and whose converter turns it into
-        /// text and back; list items go one element an item.
+        /// text and back, Visible as the control's own; list items go one element an item.
         /// </summary>
         private void WriteObject(XmlElement parent, Control c)
         {
@@ -199,6 +203,8 @@ namespace Viklele.Win.Designer
                     continue;
                 try
                 {
+                    if (p.Name == "Visible" && (bool)OwnVisible.GetValue(c))
+                        continue;
                     if (!p.ShouldSerializeValue(c))
                         continue;
                     string text = p.Converter.ConvertToInvariantString(p.GetValue(c));

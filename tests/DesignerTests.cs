@@ -139,6 +139,24 @@ public class DesignerTests
     }
 
     [Fact]
+    public void AnOpenedLayoutKeepsItsControlsShownThroughRunAndUndo()
+    {
+        string file = Ui.TempFile();
+        File.WriteAllText(file, Ui.Layout(Ui.Obj("Label", "label1"), Ui.Obj("TextBox", "textBox1"), Ui.Obj("Button", "button1"), Ui.Obj("CheckBox", "checkBox1", "Visible=False")));
+        Ui.Design(Ui.Construct(file, true), (ide, dialog, designer) =>
+        {
+            ide.Menu("mnuModeRun");
+            ide.Menu("mnuModeDesign");
+            Assert.Equal(new[] { true, true, true, false }, new[] { "label1", "textBox1", "button1", "checkBox1" }.Select(n => designer.Controls[n].Visible));
+            ide.Place("Label", 200, 150);
+            ide.Menu("mnuEditUndo");
+            Assert.True(designer.Controls["button1"].Visible);
+            ide.Menu("mnuFileSave");
+        });
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(file), "\"Visible\">False"));
+    }
+
+    [Fact]
     public void HelpAboutShowsTheCopyright()
     {
         Ui.Design(Ui.Construct(Ui.TempFile(), true), (ide, dialog, designer) =>
