@@ -170,11 +170,17 @@ public class EditingTests
         {
             ide.Menu("mnuUseSnapToGrid");
             Assert.Equal(new Point(16, 24), ide.Place("Label", 13, 21).Location);
+            ide.Menu("mnuUseSnapToGrid");
+            Assert.Equal(new Point(13, 61), ide.Place("Label", 13, 61).Location);
             ide.Menu("mnuUseSnapLines");
             Control other = ide.Place("Label", 150, 100);
             Assert.Equal(new Point(150, 100), other.Location);
             designer.ClickAt(160, 110, toX: 25, toY: 150);
             Assert.Equal(new Point(16, 140), other.Location);
+            ide.Menu("mnuUseSnapLines");
+            Assert.False(ide.Updated("mnuUseSnapLines").Checked);
+            designer.ClickAt(20, 145, toX: 19, toY: 145);
+            Assert.Equal(new Point(15, 140), other.Location);
 
             PropertyDescriptor name = TypeDescriptor.GetProperties(other)["Name"];
             name.SetValue(other, "caption");

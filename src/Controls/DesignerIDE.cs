@@ -948,16 +948,13 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
 		}
 
 		/// <summary>
-		/// Only the checked state assigns an alignment aid. OnUpdateUseSnapToGrid re-derives
-		/// Checked from AutoAlignAid on the next idle pass.
+		/// The checked state assigns its alignment aid, the unchecked one none. OnUpdateUseSnapToGrid
+		/// re-derives Checked from AutoAlignAid on the next idle pass.
 		/// </summary>
 		private void OnUseSnapToGrid(Core.UICommand cmd)
 		{
 			cmd.Checked = !cmd.Checked;
-			if (cmd.Checked)
-			{
-				ActiveFormDesigner.AutoAlignAid = Viklele.Win.Designer.AlignmentAid.SnapToGrid;
-			}
+			ActiveFormDesigner.AutoAlignAid = cmd.Checked ? Viklele.Win.Designer.AlignmentAid.SnapToGrid : Viklele.Win.Designer.AlignmentAid.None;
 		}
 
         private void OnUpdateUseSnapToGrid(Core.UICommand cmd)
@@ -977,10 +974,7 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
 		private void OnUseSnapLines(Core.UICommand cmd)
 		{
 			cmd.Checked = !cmd.Checked;
-			if (cmd.Checked) 
-			{
-				ActiveFormDesigner.AutoAlignAid = Viklele.Win.Designer.AlignmentAid.SnapLines;
-			}
+			ActiveFormDesigner.AutoAlignAid = cmd.Checked ? Viklele.Win.Designer.AlignmentAid.SnapLines : Viklele.Win.Designer.AlignmentAid.None;
 		}
 
         private void OnUpdateUseSnapLines(Core.UICommand cmd)
