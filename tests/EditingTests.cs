@@ -206,10 +206,13 @@ public class EditingTests
             Assert.IsType<AutoMate.Plugins.Dialogs.FormDesigner.Controls.Button>(button);
             Assert.True(toolbox.Items[0].Selected);
 
-            Point drop = designer.PointToScreen(new Point(200, 120));
-            var data = new DataObject(new System.Drawing.Design.ToolboxItem(typeof(CheckBox)));
-            Ui.Call(designer, "OnDragDrop", new DragEventArgs(data, 0, drop.X, drop.Y, DragDropEffects.Copy, DragDropEffects.Copy));
+            Rectangle checkBox = toolbox.Items[5].Bounds;
+            Ui.Drag(toolbox.PointToScreen(new Point(checkBox.X + 8, checkBox.Y + 4)), designer.PointToScreen(new Point(200, 120)));
             Assert.Equal(new Point(200, 120), designer.Controls["checkBox1"].Location);
+            Application.DoEvents();
+            Assert.True(toolbox.Items[0].Selected);
+            designer.ClickAt(300, 40);
+            Assert.Equal(2, designer.Controls.Count);
         });
     }
 

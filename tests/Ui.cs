@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using AutoMate.Plugins.Dialogs.FormDesigner.Constructs;
 using AutoMate.Plugins.Dialogs.FormDesigner.Controls;
@@ -120,6 +121,44 @@ static class Ui
         FormDesigner designer = ide.Designer();
         designer.ClickAt(x, y);
         return (Control)designer.PrimarySelection;
+    }
+
+    [DllImport("libX11.so.6")] static extern IntPtr XOpenDisplay(string name);
+    [DllImport("libX11.so.6")] static extern int XFlush(IntPtr display);
+    [DllImport("libX11.so.6")] static extern int XCloseDisplay(IntPtr display);
+    [DllImport("libXtst.so.6")] static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, ulong delay);
+    [DllImport("libXtst.so.6")] static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool press, ulong delay);
+
+    /// <summary>
+    /// Drags with the real pointer between two screen points: Mono's drag loop ends only on a
+    /// real button release.
+    /// </summary>
+    public static void Drag(Point from, Point to)
+    {
+        IntPtr display = XOpenDisplay(null);
+        var steps = new Queue<Action>(new Action[]
+        {
+            () => XTestFakeMotionEvent(display, -1, to.X - 20, to.Y - 20, 0),
+            () => XTestFakeMotionEvent(display, -1, to.X, to.Y, 0),
+            () => { },
+            () => XTestFakeButtonEvent(display, 1, false, 0),
+        });
+        Timer timer = new Timer { Interval = 150 };
+        timer.Tick += (s, e) =>
+        {
+            if (steps.Count == 0)
+                timer.Stop();
+            else
+                steps.Dequeue()();
+            XFlush(display);
+        };
+        XTestFakeMotionEvent(display, -1, from.X, from.Y, 0);
+        XTestFakeButtonEvent(display, 1, true, 0);
+        XFlush(display);
+        timer.Start();
+        while (timer.Enabled)
+            Application.DoEvents();
+        XCloseDisplay(display);
     }
 
     static Timer s_answer;

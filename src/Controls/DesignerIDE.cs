@@ -1218,9 +1218,9 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
 
 		/// <summary>
 		/// A single press starts a copy drag carrying a ToolboxItem for the pressed type. A
-		/// double-click creates the control immediately and registers it with the active designer,
-		/// then resets the toolbox to the Pointer item. Nothing happens without an item under the
-		/// pointer and an active designer.
+		/// double-click creates the control immediately and registers it with the active designer.
+		/// Either resets the toolbox to the Pointer item once the control is placed. Nothing happens
+		/// without an item under the pointer and an active designer.
 		/// </summary>
 		private void m_toolBox_MouseDown(object sender, MouseEventArgs e)
 		{
@@ -1241,7 +1241,10 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
                             System.Drawing.Design.ToolboxItem atr = new System.Drawing.Design.ToolboxItem(t);
                             DataObject obj = SerializeToolboxItem(atr) as DataObject;
 
-                            m_toolBox.DoDragDrop(obj, DragDropEffects.Copy);
+                            // The list selects the pressed item after the drag, so a drop resets
+                            // the toolbox once it has.
+                            if (m_toolBox.DoDragDrop(obj, DragDropEffects.Copy) != DragDropEffects.None)
+                                BeginInvoke(new MethodInvoker(ClearToolboxSelection));
                         }
                         else if (e.Clicks == 2)
                         {
