@@ -63,9 +63,11 @@ public class DesignerTests
             i.Place("CheckBox", 20, 20).Text = "Agree";
             i.Menu("mnuFileSave");
         });
-        Assert.StartsWith("<AutoMateDialogDesigner>", ide.GetLayoutXml());
-        Ui.Design(Ui.Embedded(ide.GetLayoutXml(), true), (i, dialog, designer) =>
+        string saved = ide.GetLayoutXml();
+        Assert.StartsWith("<AutoMateDialogDesigner>", saved);
+        var reopened = Ui.Design(Ui.Embedded(saved, true), (i, dialog, designer) =>
             Assert.Equal("Agree", designer.Controls["checkBox1"].Text));
+        Assert.Equal(saved, reopened.GetLayoutXml());
     }
 
     [Fact]

@@ -278,12 +278,12 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
           // The stored layout uses a short custom root, but LoadLayout expects the designer's own
           // XML wrapper, so the short opening and closing tags are swapped for the full ones
           // before parsing. A layout that lacks either short tag is never loaded, and the designer
-          // stays empty.
-          DesignerConstruct.Layout = DesignerConstruct.Layout.Replace(LayoustStartNew, LayoustStart);
-          DesignerConstruct.Layout = DesignerConstruct.Layout.Replace(LayoustEndNew, LayoustEnd);
+          // stays empty. The construct keeps the host's text until a save writes a new one.
+          string layoutData = DesignerConstruct.Layout.Replace(LayoustStartNew, LayoustStart);
+          layoutData = layoutData.Replace(LayoustEndNew, LayoustEnd);
 
           XmlDocument xmlDocument = new XmlDocument();
-          xmlDocument.LoadXml(DesignerConstruct.Layout);
+          xmlDocument.LoadXml(layoutData);
 
           m_FormDesigner.LoadLayout(xmlDocument);
         }
