@@ -71,6 +71,24 @@ public class DesignerTests
     }
 
     [Fact]
+    public void AFailedSaveLeavesTheDesignerDirty()
+    {
+        string file = Path.Combine(Ui.TempFile(), "missing.xml");
+        Ui.Design(Ui.Construct(file, true), (ide, dialog, designer) =>
+        {
+            ide.Place("Label", 10, 10);
+            var seen = Ui.Answer("OK");
+            ide.Menu("mnuFileSave");
+            Assert.Single(seen);
+            Assert.True(designer.Dirty);
+            seen = Ui.Answer("OK");
+            dialog.SaveAs(file);
+            Assert.Single(seen);
+            Assert.True(designer.Dirty);
+        });
+    }
+
+    [Fact]
     public void ClosingWithUnsavedChangesAsksAndYesSavesCancelStays()
     {
         string file = Ui.TempFile();

@@ -455,11 +455,12 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
       try
       {
         // Errors are only shown to the user and are not rethrown. Callers cannot tell whether the
-        // save succeeded.
+        // save succeeded, but a failed write leaves the designer dirty.
         File.WriteAllText(m_filename, SaveLayout());
       }
       catch (Exception ex)
       {
+        m_FormDesigner.Dirty = true;
         MessageBox.Show(ex.Message);
       }
     }
@@ -475,6 +476,7 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
       }
       catch (Exception ex)
       {
+        m_FormDesigner.Dirty = true;
         MessageBox.Show(ex.Message);
       }
     }
@@ -496,7 +498,7 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
       writer.Close();
 
       // Saving the layout clears the dirty flag before the caller writes the file. If that write
-      // then fails, as can happen in Save, the designer still reports clean.
+      // then fails, Save and SaveAs set it again.
       m_FormDesigner.Dirty = false;
 
       // This is the reverse of the swap done on load. Only exact matches of the full wrapper text
