@@ -48,15 +48,18 @@ public class DialogTests
     }
 
     [Fact]
-    public void ATaskButtonStartsItsTaskOnceAndAPlainButtonNothing()
+    public void ATaskButtonStartsItsTaskOnceAtAnyDepthAndAPlainButtonNothing()
     {
         var tasks = new List<string>();
-        Ui.Run(Ui.Embedded(Ui.Layout(Ui.Obj("Button", "button1", "Task=run.aml"), Ui.Obj("Button", "button2")), false), dialog =>
+        Ui.Run(Ui.Embedded(Ui.Layout(Ui.Obj("Button", "button1", "Task=run.aml"), Ui.Obj("Button", "button2"),
+            Ui.Obj("GroupBox", "groupBox1", "Controls=" + Ui.Obj("Button", "button3", "Task=group.aml")),
+            Ui.Obj("Panel", "panel1", "Controls=" + Ui.Obj("Button", "button4", "Task=panel.aml"))), false), dialog =>
         {
             dialog.Find("button1").Invoke(new MethodInvoker(((Button)dialog.Find("button1")).PerformClick));
-            ((Button)dialog.Find("button2")).PerformClick();
+            foreach (string name in new[] { "button2", "button3", "button4" })
+                ((Button)dialog.Find(name)).PerformClick();
         }, tasks: tasks);
-        Assert.Equal(new[] { "run.aml" }, tasks);
+        Assert.Equal(new[] { "run.aml", "group.aml", "panel.aml" }, tasks);
     }
 
     [Fact]

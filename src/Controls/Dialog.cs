@@ -368,19 +368,24 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
       if (DesignerConstruct.BringToFront)
         Activate();
 
-      // Only direct children of the designer are wired here, so a task button inside a container
-      // does not start its task in run mode. Wiring happens before ShowDialog, because ShowDialog
-      // blocks until the dialog closes.
-      foreach (Control cntrl in m_FormDesigner.Controls)
+      // Task buttons at any depth are wired here, inside containers too. Wiring happens before
+      // ShowDialog, because ShowDialog blocks until the dialog closes.
+      WireTaskButtons(m_FormDesigner);
+
+      ShowDialog();
+    }
+
+    void WireTaskButtons(Control parentControl)
+    {
+      foreach (Control cntrl in parentControl.Controls)
       {
         var btn = cntrl as Button;
         if (btn != null && !string.IsNullOrEmpty(btn.Task))
         {
           cntrl.Click += OnControlClick;
         }
+        WireTaskButtons(cntrl);
       }
-
-      ShowDialog();
     }
 
     /// <summary>
@@ -746,8 +751,9 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
         ide.ClearToolboxSelection();
       }
 
-      // Controls created while the run-mode layout loads also receive the click handler here. In
-      // design mode, buttons never start tasks.
+      // A button added at run time with its Task already set receives the click handler here. The
+      // designer raises this event before a loaded control's properties are set, so LoadRunTime
+      // wires the loaded layout's buttons. In design mode, buttons never start tasks.
       if (!DesignerConstruct.IsDesignTime)
       {
         var control = e.Component as Control;
