@@ -104,13 +104,17 @@ public class DesignerTests
             ide.Menu("mnuFileExit");
             Assert.True(File.Exists(file));
         });
-        Ui.Design(Ui.Construct(file, true), (ide, dialog, designer) =>
+        var closed = Ui.Design(Ui.Construct(file, true), (ide, dialog, designer) =>
         {
             ide.Place("Label", 50, 50);
             Ui.Answer("No");
             ide.Menu("mnuFileExit");
         });
         Assert.DoesNotContain("label2", File.ReadAllText(file));
+        closed.Dispose();
+        Ui.Field<MenuItem>(closed, "mnuViewToolbox").Enabled = false;
+        Application.RaiseIdle(System.EventArgs.Empty);
+        Assert.False(Ui.Field<MenuItem>(closed, "mnuViewToolbox").Enabled);
     }
 
     [Fact]

@@ -328,9 +328,8 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
 			uiCommand = new Core.UICommand("HELP_CONTENTS", menuItem2, null, new Core.UICommand.ExecuteHandler(OnHelpContents), null);
 			m_uiCommands.Add(uiCommand.CommandKey, uiCommand);
 
-			// The handler is attached to the static Application.Idle event and is never detached
-			// in the code shown. It therefore keeps a reference to this form after the form
-			// closes.
+			// The handler is attached to the static Application.Idle event, which keeps a reference
+			// to this form until Dispose detaches it.
 			Application.Idle += new System.EventHandler(OnIdle);
 		}
 
@@ -1322,6 +1321,7 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
 		{
 			if( disposing )
 			{
+				Application.Idle -= new System.EventHandler(OnIdle);
 				if ( components != null ) 
 				{
 					components.Dispose();
