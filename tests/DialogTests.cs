@@ -103,6 +103,8 @@ public class DialogTests
         Assert.DoesNotContain("Result.textBox1.Enabled", result.Keys);
         Assert.Equal("TempResult", structures[0].DerivedType.Name);
         Assert.NotNull(structures[0].DerivedType.GetProperty("textBox1"));
+        Assert.Equal("get_radioButton2", structures[0].DerivedType.GetProperty("radioButton2").GetGetMethod().Name);
+        Assert.Equal("get_Checked", structures[0].DerivedType.GetProperty("checkBox1").PropertyType.GetProperty("Checked").GetGetMethod().Name);
 
         var all = structures[1].Properties.ToDictionary(p => p.Name, p => p.Value);
         Assert.Equal("All", structures[1].StructureName);

@@ -954,7 +954,7 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
       const MethodAttributes getSetAttr =
           MethodAttributes.Public | MethodAttributes.HideBySig;
 
-      MethodBuilder getMethodBuilder = typeBuilder.DefineMethod("get_value", getSetAttr,
+      MethodBuilder getMethodBuilder = typeBuilder.DefineMethod("get_" + propName, getSetAttr,
         propertyType, Type.EmptyTypes);
       ILGenerator getIl = getMethodBuilder.GetILGenerator();
       getIl.Emit(OpCodes.Ldarg_0);
@@ -962,7 +962,7 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
       getIl.Emit(OpCodes.Ret);
 
 
-      MethodBuilder setMethodBuilder = typeBuilder.DefineMethod("set_value", getSetAttr,
+      MethodBuilder setMethodBuilder = typeBuilder.DefineMethod("set_" + propName, getSetAttr,
         null, new[] { propertyType });
       ILGenerator setIl = setMethodBuilder.GetILGenerator();
       setIl.Emit(OpCodes.Ldarg_0);
