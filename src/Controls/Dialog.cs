@@ -787,8 +787,8 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
         Size = (Size)converter.ConvertFrom(null, CultureInfo.InvariantCulture, HostFormSize);
       }
 
-      object HostFormLocation = e.ReadProperty("HostFormLocation", new Size(50, 50));
-      if (HostFormSize != null)
+      object HostFormLocation = e.ReadProperty("HostFormLocation", new Point(50, 50));
+      if (HostFormLocation != null)
       {
         PointConverter converter = new PointConverter();
         Location = (System.Drawing.Point)converter.ConvertFrom(null, CultureInfo.InvariantCulture, HostFormLocation);
