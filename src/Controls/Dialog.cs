@@ -409,15 +409,15 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
 
     void InitLocation()
     {
-      // Positions come from the width and height of the screen the dialog is on. For a 1920x1080
-      // screen and a 500x400 dialog, centring gives Left 710 and Top 340.
+      // Positions come from the bounds of the screen the dialog is on, its origin included. For a
+      // 1920x1080 screen at 0,0 and a 500x400 dialog, centring gives Left 710 and Top 340.
       Rectangle bounds = Screen.FromControl(this).Bounds;
       // Manual, or ShowDialog places the window by its own rule instead.
       StartPosition = FormStartPosition.Manual;
 
       /* Default is centered */
-      Left = (bounds.Width - Width) / 2;
-      Top = (bounds.Height - Height) / 2;
+      Left = bounds.Left + (bounds.Width - Width) / 2;
+      Top = bounds.Top + (bounds.Height - Height) / 2;
 
       if (DesignerConstruct.Placement == DialogPlacement.UpperLeft)
       {
@@ -426,23 +426,23 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
       }
       else if (DesignerConstruct.Placement == DialogPlacement.UpperRight)
       {
-        Left = (bounds.Width - Width);
+        Left = bounds.Right - Width;
         Top = bounds.Top;
       }
       else if (DesignerConstruct.Placement == DialogPlacement.LowerRight)
       {
-        Left = (bounds.Width - Width);
-        Top = (bounds.Height - Height);
+        Left = bounds.Right - Width;
+        Top = bounds.Bottom - Height;
       }
       else if (DesignerConstruct.Placement == DialogPlacement.LowerLeft)
       {
         Left = bounds.Left;
-        Top = (bounds.Height - Height);
+        Top = bounds.Bottom - Height;
       }
       else if (DesignerConstruct.Placement == DialogPlacement.Centered)
       {
-        Left = (bounds.Width - Width) / 2;
-        Top = (bounds.Height - Height) / 2;
+        Left = bounds.Left + (bounds.Width - Width) / 2;
+        Top = bounds.Top + (bounds.Height - Height) / 2;
       }
       else if (DesignerConstruct.Placement == DialogPlacement.Customized)
       {
