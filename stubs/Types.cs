@@ -7,13 +7,10 @@ using System.Xml;
 
 namespace Viklele.Win.Designer
 {
-    /// <summary>The designer's mode; Form and Copy are the same two values under the names that DesignerIDE uses.</summary>
     public enum ModeOption
     {
         DesignTime,
         RunTime,
-        Form = DesignTime,
-        Copy = RunTime,
     }
 
     public enum AlignmentAid

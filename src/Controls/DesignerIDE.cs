@@ -518,7 +518,7 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
 
         private void OnUpdateEditUndo(Core.UICommand cmd)
 		{
-			if (ActiveControl is Dialog) cmd.Enabled = ActiveFormDesigner.Mode == Viklele.Win.Designer.ModeOption.Form; else cmd.Enabled = false;
+			if (ActiveControl is Dialog) cmd.Enabled = ActiveFormDesigner.Mode == Viklele.Win.Designer.ModeOption.DesignTime; else cmd.Enabled = false;
 		}
 
 		private void OnEditRedo(Core.UICommand cmd)
@@ -528,7 +528,7 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
 
         private void OnUpdateEditRedo(Core.UICommand cmd)
 		{
-			if (ActiveControl is Dialog) cmd.Enabled = ActiveFormDesigner.Mode == Viklele.Win.Designer.ModeOption.Form; else cmd.Enabled = false;
+			if (ActiveControl is Dialog) cmd.Enabled = ActiveFormDesigner.Mode == Viklele.Win.Designer.ModeOption.DesignTime; else cmd.Enabled = false;
 		}
 
 		private void OnEditCut(Core.UICommand cmd)
@@ -639,7 +639,7 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
         private void OnUpdateViewPropertiesWindow(Core.UICommand cmd)
 		{
 			if(ActiveFormDesigner != null) 
-				cmd.Enabled = ActiveFormDesigner.Mode == Viklele.Win.Designer.ModeOption.Form;
+				cmd.Enabled = ActiveFormDesigner.Mode == Viklele.Win.Designer.ModeOption.DesignTime;
 			else
 				cmd.Enabled = true;
 		}
@@ -656,7 +656,7 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
         private void OnUpdateViewToolbox(Core.UICommand cmd)
 		{
 			if(ActiveFormDesigner != null) 
-				cmd.Enabled = ActiveFormDesigner.Mode == Viklele.Win.Designer.ModeOption.Form;
+				cmd.Enabled = ActiveFormDesigner.Mode == Viklele.Win.Designer.ModeOption.DesignTime;
 			else
                 cmd.Enabled = true;
 		}
@@ -870,8 +870,8 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
 		/// </summary>
 		private void OnModeDesign(Core.UICommand cmd)
 		{
-			if (ActiveFormDesigner.Mode != Viklele.Win.Designer.ModeOption.Form) {
-				ActiveFormDesigner.Mode = Viklele.Win.Designer.ModeOption.Form;
+			if (ActiveFormDesigner.Mode != Viklele.Win.Designer.ModeOption.DesignTime) {
+				ActiveFormDesigner.Mode = Viklele.Win.Designer.ModeOption.DesignTime;
 				// OnActivate 가 날려주는 시점에는 반영되지 않기 때문에 직접 설정
 				m_toolBoxBg.Visible = m_chkToolbox.Checked;
 				m_PropertyWindowBg.Visible = m_chkPropertyWindow.Checked;
@@ -883,7 +883,7 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
 			if (ActiveFormDesigner != null)
 			{
 				cmd.Enabled = true;
-				cmd.Checked = ActiveFormDesigner.Mode == Viklele.Win.Designer.ModeOption.Form;
+				cmd.Checked = ActiveFormDesigner.Mode == Viklele.Win.Designer.ModeOption.DesignTime;
 			}
 			else
 			{
@@ -893,14 +893,14 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
 		}
 
 		/// <summary>
-		/// ModeOption.Copy is the run mode. Both side panels are hidden while the form is being
-		/// tried out, and the check boxes keep their state for the later return to design mode.
+		/// Both side panels are hidden while the form is being tried out in run mode, and the check
+		/// boxes keep their state for the later return to design mode.
 		/// </summary>
 		private void OnModeRun(Core.UICommand cmd)
 		{
-			if (ActiveFormDesigner.Mode != Viklele.Win.Designer.ModeOption.Copy)
+			if (ActiveFormDesigner.Mode != Viklele.Win.Designer.ModeOption.RunTime)
 			{
-			    ActiveFormDesigner.Mode = Viklele.Win.Designer.ModeOption.Copy;
+			    ActiveFormDesigner.Mode = Viklele.Win.Designer.ModeOption.RunTime;
 				// OnActivate 가 날려주는 시점에는 반영되지 않기 때문에 직접 설정
 				m_toolBoxBg.Visible = false;
 				m_PropertyWindowBg.Visible = false;
@@ -912,7 +912,7 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
 			if (ActiveFormDesigner != null) 
 			{
 				cmd.Enabled = true;
-				cmd.Checked = ActiveFormDesigner.Mode == Viklele.Win.Designer.ModeOption.Copy;
+				cmd.Checked = ActiveFormDesigner.Mode == Viklele.Win.Designer.ModeOption.RunTime;
 			}
 			else 
 			{
