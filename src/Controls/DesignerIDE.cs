@@ -153,7 +153,7 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
         private OpenFileDialog m_dlgOpenFile;
 		private SaveFileDialog m_dlgSaveFile;
 		private ImageList m_toolboxIcons;
-		private MenuItem menuItem2;
+		private MenuItem mnuHelpContents;
 
 		/// <summary> 
 		/// Required designer variable.
@@ -325,7 +325,7 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
 			uiCommand = new Core.UICommand("HELP_ABOUT", mnuHelpAbout, null, new Core.UICommand.ExecuteHandler(OnHelpAbout), null);
 			// uiCommand is reassigned before Add, so only the HELP_CONTENTS command is stored in
 			// the table from these two lines.
-			uiCommand = new Core.UICommand("HELP_CONTENTS", menuItem2, null, new Core.UICommand.ExecuteHandler(OnHelpContents), null);
+			uiCommand = new Core.UICommand("HELP_CONTENTS", mnuHelpContents, null, new Core.UICommand.ExecuteHandler(OnHelpContents), null);
 			m_uiCommands.Add(uiCommand.CommandKey, uiCommand);
 
 			// The handler is attached to the static Application.Idle event, which keeps a reference
@@ -1441,7 +1441,7 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
             this.m_dlgOpenFile = new System.Windows.Forms.OpenFileDialog();
             this.m_dlgSaveFile = new System.Windows.Forms.SaveFileDialog();
             this.m_toolboxIcons = new System.Windows.Forms.ImageList(this.components);
-            menuItem2 = new System.Windows.Forms.MenuItem();
+            mnuHelpContents = new System.Windows.Forms.MenuItem();
             this.m_toolBoxBg.SuspendLayout();
             this.m_PropertyWindowBg.SuspendLayout();
             this.SuspendLayout();
@@ -2205,7 +2205,7 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
             // 
             this.mnuHelp.Index = 6;
             this.mnuHelp.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-            menuItem2,
+            mnuHelpContents,
             this.mnuHelpAbout});
             this.mnuHelp.Text = "&Help";
             // 
@@ -2224,11 +2224,11 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
             this.m_toolboxIcons.ImageSize = new System.Drawing.Size(16, 16);
             this.m_toolboxIcons.TransparentColor = System.Drawing.Color.Transparent;
             // 
-            // menuItem2
+            // mnuHelpContents
             // 
-            menuItem2.Index = 0;
-            menuItem2.Shortcut = System.Windows.Forms.Shortcut.F1;
-            menuItem2.Text = "&Contents";
+            mnuHelpContents.Index = 0;
+            mnuHelpContents.Shortcut = System.Windows.Forms.Shortcut.F1;
+            mnuHelpContents.Text = "&Contents";
             // 
             // DesignerIDE
             // 
