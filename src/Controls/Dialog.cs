@@ -244,15 +244,15 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
     /// including the CRLF line breaks and the two-space indent. Save and both load paths rely on
     /// plain string replacement with these four values.
     /// </summary>
-    string LayoustStart = "<Viklele.FormDesigner Version=\"1.1\">\r\n" +
-                          "  <Object type=\"Viklele.Win.Designer.FormDesigner, Viklele.Win.FormDesigner, Version=2.2.5078.36615, Culture=neutral, PublicKeyToken=77e8bf69d2939464\" name=\"m_FormDesigner\">";
+    string LayoutStart = "<Viklele.FormDesigner Version=\"1.1\">\r\n" +
+                         "  <Object type=\"Viklele.Win.Designer.FormDesigner, Viklele.Win.FormDesigner, Version=2.2.5078.36615, Culture=neutral, PublicKeyToken=77e8bf69d2939464\" name=\"m_FormDesigner\">";
 
-    string LayoustStartNew = "<AutoMateDialogDesigner>";
+    string LayoutStartNew = "<AutoMateDialogDesigner>";
 
-    string LayoustEnd = "  </Object>\r\n" +
-                        "</Viklele.FormDesigner>";
+    string LayoutEnd = "  </Object>\r\n" +
+                       "</Viklele.FormDesigner>";
 
-    string LayoustEndNew = "</AutoMateDialogDesigner>";
+    string LayoutEndNew = "</AutoMateDialogDesigner>";
 
     public bool isRequiredPropInfo = false;
 
@@ -273,14 +273,14 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
 
       if (DesignerConstruct.Mode == LayoutType.Embedded)
       {
-        if (DesignerConstruct.Layout.StartsWith(LayoustStartNew) && DesignerConstruct.Layout.EndsWith(LayoustEndNew))
+        if (DesignerConstruct.Layout.StartsWith(LayoutStartNew) && DesignerConstruct.Layout.EndsWith(LayoutEndNew))
         {
           // The stored layout uses a short custom root, but LoadLayout expects the designer's own
           // XML wrapper, so the short opening and closing tags are swapped for the full ones
           // before parsing. A layout that lacks either short tag is never loaded, and the designer
           // stays empty. The construct keeps the host's text until a save writes a new one.
-          string layoutData = DesignerConstruct.Layout.Replace(LayoustStartNew, LayoustStart);
-          layoutData = layoutData.Replace(LayoustEndNew, LayoustEnd);
+          string layoutData = DesignerConstruct.Layout.Replace(LayoutStartNew, LayoutStart);
+          layoutData = layoutData.Replace(LayoutEndNew, LayoutEnd);
 
           XmlDocument xmlDocument = new XmlDocument();
           xmlDocument.LoadXml(layoutData);
@@ -297,10 +297,10 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
         {
           string layoutData = File.ReadAllText(DesignerConstruct.FileName);
 
-          if (layoutData.StartsWith(LayoustStartNew) && layoutData.EndsWith(LayoustEndNew))
+          if (layoutData.StartsWith(LayoutStartNew) && layoutData.EndsWith(LayoutEndNew))
           {
-            layoutData = layoutData.Replace(LayoustStartNew, LayoustStart);
-            layoutData = layoutData.Replace(LayoustEndNew, LayoustEnd);
+            layoutData = layoutData.Replace(LayoutStartNew, LayoutStart);
+            layoutData = layoutData.Replace(LayoutEndNew, LayoutEnd);
 
             XmlDocument xmlDocument = new XmlDocument();
             xmlDocument.LoadXml(layoutData);
@@ -332,10 +332,10 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
 
       if (DesignerConstruct.Mode == LayoutType.Embedded)
       {
-        if (DesignerConstruct.Layout.StartsWith(LayoustStartNew) && DesignerConstruct.Layout.EndsWith(LayoustEndNew))
+        if (DesignerConstruct.Layout.StartsWith(LayoutStartNew) && DesignerConstruct.Layout.EndsWith(LayoutEndNew))
         {
-          DesignerConstruct.Layout = DesignerConstruct.Layout.Replace(LayoustStartNew, LayoustStart);
-          DesignerConstruct.Layout = DesignerConstruct.Layout.Replace(LayoustEndNew, LayoustEnd);
+          DesignerConstruct.Layout = DesignerConstruct.Layout.Replace(LayoutStartNew, LayoutStart);
+          DesignerConstruct.Layout = DesignerConstruct.Layout.Replace(LayoutEndNew, LayoutEnd);
 
           XmlDocument xmlDocument = new XmlDocument();
           xmlDocument.LoadXml(DesignerConstruct.Layout);
@@ -350,10 +350,10 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
         {
           string layoutData = File.ReadAllText(DesignerConstruct.FileName);
 
-          if (layoutData.StartsWith(LayoustStartNew) && layoutData.EndsWith(LayoustEndNew))
+          if (layoutData.StartsWith(LayoutStartNew) && layoutData.EndsWith(LayoutEndNew))
           {
-            layoutData = layoutData.Replace(LayoustStartNew, LayoustStart);
-            layoutData = layoutData.Replace(LayoustEndNew, LayoustEnd);
+            layoutData = layoutData.Replace(LayoutStartNew, LayoutStart);
+            layoutData = layoutData.Replace(LayoutEndNew, LayoutEnd);
             XmlDocument xmlDocument = new XmlDocument();
             xmlDocument.LoadXml(layoutData);
 
@@ -509,8 +509,8 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
       // This is the reverse of the swap done on load. Only exact matches of the full wrapper text
       // are shortened, so if the designer writes a different version or type string here, the
       // layout is saved with the long wrapper and the load methods will later skip it.
-      layoutData = layoutData.Replace(LayoustStart, LayoustStartNew);
-      layoutData = layoutData.Replace(LayoustEnd, LayoustEndNew);
+      layoutData = layoutData.Replace(LayoutStart, LayoutStartNew);
+      layoutData = layoutData.Replace(LayoutEnd, LayoutEndNew);
 
       return layoutData;
     }
