@@ -922,14 +922,12 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
           if (value != null)
             pPropertyValue = value.ToString();
 
-          Type prop = typeof(string);
-
           Core.Property amProperty = new Core.Property();
           amProperty.Name = string.Format("{0}.{1}", amType.StructureName, pPropertyName);
           amProperty.Value = pPropertyValue;
           amType.Properties.Add(amProperty);
 
-          AddProperty(tBuild, pPropertyName, prop);
+          AddProperty(tBuild, pPropertyName, typeof(string));
         }
       }
 
@@ -987,10 +985,9 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
         }
         else
         {
-          string strObjName = cntrl.Name;
           string pChildStructureName = string.Format("{0}.{1}", structureName, cntrl.Name);
           Type tControl = BuildControlType(cntrl, modBuild, amType, pChildStructureName);
-          AddProperty(typeBuilder, strObjName, tControl);
+          AddProperty(typeBuilder, cntrl.Name, tControl);
         }
       }
     }
@@ -1021,13 +1018,11 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
             if (value != null)
               pPropertyValue = value.ToString();
 
-            Type prop = typeof(string);
-
             Core.Property amProperty = new Core.Property();
             amProperty.Name = string.Format("{0}.{1}", structureName, pPropertyName);
             amProperty.Value = pPropertyValue;
             amType.Properties.Add(amProperty);
-            AddProperty(tbControl, pPropertyName, prop);
+            AddProperty(tbControl, pPropertyName, typeof(string));
           }
         }
 
@@ -1048,8 +1043,6 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
             object value = pI.GetValue(currentcontrol, null);
             if (value != null)
               pPropertyValue = value.ToString();
-
-            Type prop = typeof(string);
 
             Core.Property amProperty = new Core.Property();
             amProperty.Name = string.Format("{0}.{1}", structureName, pPropertyName);
