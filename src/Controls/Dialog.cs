@@ -529,13 +529,13 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
     /// </summary>
     bool ValidateControls(Control parentControl)
     {
-      List<Control> sorControls = new List<Control>();
+      List<Control> sortedControls = new List<Control>();
       foreach (Control currentControl in parentControl.Controls)
       {
-        sorControls.Add(currentControl);
+        sortedControls.Add(currentControl);
       }
-      sorControls.Sort(new TabOrderSorter());
-      foreach (Control currentControl in sorControls)
+      sortedControls.Sort(new TabOrderSorter());
+      foreach (Control currentControl in sortedControls)
       {
         // Any control that has child controls is treated as a container and is not checked itself.
         // Only leaf controls reach ValidateControl.
