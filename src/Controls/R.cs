@@ -8,7 +8,7 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
     using AutoMate.Resources.Plugins.Dialogs;
 
     /// <summary>
-    /// Pressubmitbutton td.
+    /// A Button that starts its Task when it is clicked at run time.
     /// </summary>
     /// <seealso cref="T:System.Windows.Forms.Button" />
     /// <seealso cref="IAutomateCustomDialog" />
@@ -27,7 +27,7 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
     }
 
     /// <summary>
-    /// Pressubmittextbox td.
+    /// A TextBox whose text is checked on OK by its Validation and InputMask.
     /// </summary>
     /// <seealso cref="T:System.Windows.Forms.TextBox" />
     /// <seealso cref="IAutomateCustomDialog" />
@@ -55,7 +55,7 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
     }
 
     /// <summary>
-    /// Pressubmitrichtextbox td.
+    /// A RichTextBox whose text is checked on OK by its Validation and InputMask.
     /// </summary>
     /// <seealso cref="T:System.Windows.Forms.RichTextBox" />
     /// <seealso cref="IAutomateCustomDialog" />
@@ -83,7 +83,7 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
     }
 
     /// <summary>
-    /// Pressubmitcombobox td.
+    /// A ComboBox whose text is checked on OK by its Validation and InputMask.
     /// </summary>
     /// <seealso cref="T:System.Windows.Forms.ComboBox" />
     /// <seealso cref="IAutomateCustomDialog" />
@@ -111,7 +111,7 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
     }
 
     /// <summary>
-    /// Toollinklabelplugin td.
+    /// A LinkLabel that opens its Hyper link when it is clicked.
     /// </summary>
     /// <seealso cref="T:System.Windows.Forms.LinkLabel" />
     /// <seealso cref="IAutomateCustomDialog" />

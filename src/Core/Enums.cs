@@ -17,7 +17,7 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Core
     }
 
     /// <summary>
-    /// Dialog placemnt
+    /// Dialog placement
     /// </summary>
     public enum DialogPlacement
     {
