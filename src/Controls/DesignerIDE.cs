@@ -1237,8 +1237,8 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
                     {
                         if (e.Clicks < 2)
                         {
-                            System.Drawing.Design.ToolboxItem atr = new System.Drawing.Design.ToolboxItem(t);
-                            DataObject obj = SerializeToolboxItem(atr) as DataObject;
+                            System.Drawing.Design.ToolboxItem toolboxItem = new System.Drawing.Design.ToolboxItem(t);
+                            DataObject obj = SerializeToolboxItem(toolboxItem);
 
                             // The list selects the pressed item after the drag, so a drop resets
                             // the toolbox once it has.
@@ -1268,7 +1268,7 @@ namespace AutoMate.Plugins.Dialogs.FormDesigner.Controls
 		/// Returns null for a null item. Otherwise the ToolboxItem is wrapped in a DataObject for
 		/// drag and drop.
 		/// </summary>
-		private object SerializeToolboxItem(System.Drawing.Design.ToolboxItem toolboxItem)
+		private DataObject SerializeToolboxItem(System.Drawing.Design.ToolboxItem toolboxItem)
 		{
 			DataObject serializedObject = null;
 
