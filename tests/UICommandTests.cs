@@ -13,11 +13,9 @@ public class UICommandTests
         int runs = 0;
         UICommand command = new UICommand("KEY", null, own, c => runs++, null);
         UICommand toggle = new UICommand("TOGGLE", null, other, null, null);
-        toolbar.GetType().GetMethod("OnButtonClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-            .Invoke(toolbar, new object[] { new ToolBarButtonClickEventArgs(other) });
+        Ui.Call(toolbar, "OnButtonClick", new ToolBarButtonClickEventArgs(other));
         Assert.Equal(0, runs);
-        toolbar.GetType().GetMethod("OnButtonClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-            .Invoke(toolbar, new object[] { new ToolBarButtonClickEventArgs(own) });
+        Ui.Call(toolbar, "OnButtonClick", new ToolBarButtonClickEventArgs(own));
         Assert.Equal(1, runs);
 
         command.Checked = true;
